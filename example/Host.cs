@@ -148,7 +148,7 @@ public class Host
 			case "":
 				break;
 			case "wait":
-				this.Frames(Seconds(words[1]), null, null);
+				this.Frames(Seconds(words[1]), null);
 				foreach (string box in GUI.Boxes)
 				{
 					Console.WriteLine(box);
@@ -198,7 +198,7 @@ public class Host
 			Input.Down.ExceptWith(Input.Held);
 			Input.Held = keys;
 			this.Each("Start", null, null);
-			foreach (string method in contact == null ? new string[0] : contactMethods)
+			foreach (string method in contactMethods)
 			{
 				object with = method.StartsWith("OnCollision") ? new Collision { gameObject = contact[1] } : contact[1].GetComponent(typeof(Collider));
 				this.Each(method, with, contact[0]);
