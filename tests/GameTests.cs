@@ -10,7 +10,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test drives the example's scene with the example's commands and reads what it prints.
-public class JobTests
+public class GameTests
 {
 	private readonly Host host = new Host();
 
