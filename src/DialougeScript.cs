@@ -267,11 +267,11 @@ public class DialougeScript : MonoBehaviour
 		{
 			// Hero line sits near the top; the NPC line below uses 0.83 of the height, near the
 			// bottom.
-			GUI.Box(new Rect((UpperText.transform.position.x + 0.05f) * this.sWidth, this.sHeight * 0.025f, this.sWidth * 0.7f, (float)this.sHeight), this.TypedString, this.TextStyle);
+			GUI.Box(new Rect((UpperText.transform.position.x + 0.05f) * this.sWidth, this.sHeight * 0.025f, this.sWidth * 0.7f, this.sHeight), this.TypedString, this.TextStyle);
 		}
 		if (this.SpeakingSteps == 2)
 		{
-			GUI.Box(new Rect((UpperText.transform.position.x + 0.05f) * this.sWidth, this.sHeight * 0.83f, this.sWidth * 0.7f, (float)this.sHeight), this.TypedString, this.TextStyle);
+			GUI.Box(new Rect((UpperText.transform.position.x + 0.05f) * this.sWidth, this.sHeight * 0.83f, this.sWidth * 0.7f, this.sHeight), this.TypedString, this.TextStyle);
 		}
 	}
 

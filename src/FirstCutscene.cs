@@ -235,11 +235,11 @@ public class FirstCutscene : MonoBehaviour
 		if (this.SpeakingSteps == 5)
 		{
 			// Hero text goes near the top, NPC text at 0.83 of the height.
-			GUI.Box(new Rect((UpperText.transform.position.x + 0.05f) * this.sWidth, this.sHeight * 0.025f, this.sWidth * 0.7f, (float)this.sHeight), this.TypedString, this.TextStyle);
+			GUI.Box(new Rect((UpperText.transform.position.x + 0.05f) * this.sWidth, this.sHeight * 0.025f, this.sWidth * 0.7f, this.sHeight), this.TypedString, this.TextStyle);
 		}
 		if (this.SpeakingSteps == 2)
 		{
-			GUI.Box(new Rect((UpperText.transform.position.x + 0.05f) * this.sWidth, this.sHeight * 0.83f, this.sWidth * 0.7f, (float)this.sHeight), this.TypedString, this.TextStyle);
+			GUI.Box(new Rect((UpperText.transform.position.x + 0.05f) * this.sWidth, this.sHeight * 0.83f, this.sWidth * 0.7f, this.sHeight), this.TypedString, this.TextStyle);
 		}
 	}
 

@@ -155,7 +155,7 @@ public class KingMelonInsults : UnityEngine.MonoBehaviour
                 {
                     // i indexes the next character to append; it must be reset to 0 together with
                     // TypedString, or FinalString[i] skips or overruns characters.
-                    this.TypedString = (string)Boo.Lang.Runtime.RuntimeServices.op_Addition(this.TypedString, this.FinalString[this.i]);
+                    this.TypedString = Boo.Lang.Runtime.RuntimeServices.op_Addition(this.TypedString, this.FinalString[this.i]);
                     this.i++;
                     this.TypeWait = 0;
                 }
