@@ -141,9 +141,8 @@ public class DialougeScript : MonoBehaviour
 				this.MugJumpWait -= 10f * Time.deltaTime;
 				if (this.MugJumpWait < 0f)
 				{
-					float y = this.NPCMug.transform.position.y + 0.005f;
 					Vector3 position = this.NPCMug.transform.position;
-					position.y = y;
+					position.y += 0.005f;
 					this.NPCMug.transform.position = position;
 					this.MugJump = 0;
 				}
@@ -208,10 +207,9 @@ public class DialougeScript : MonoBehaviour
 				this.MugJumpWait -= 10f * Time.deltaTime;
 				if (this.MugJumpWait < 0f)
 				{
-					float y2 = this.KiwiMug.transform.position.y + 0.005f;
-					Vector3 position2 = this.KiwiMug.transform.position;
-					position2.y = y2;
-					this.KiwiMug.transform.position = position2;
+					Vector3 position = this.KiwiMug.transform.position;
+					position.y += 0.005f;
+					this.KiwiMug.transform.position = position;
 					this.MugJump = 0;
 				}
 			}
@@ -286,9 +284,8 @@ public class DialougeScript : MonoBehaviour
 		{
 			if (this.MugJump == 0)
 			{
-				float y = this.KiwiMug.transform.position.y - 0.005f;
 				Vector3 position = this.KiwiMug.transform.position;
-				position.y = y;
+				position.y -= 0.005f;
 				this.KiwiMug.transform.position = position;
 				this.MugJump = 1;
 				this.MugJumpWait = 1f;
@@ -325,9 +322,8 @@ public class DialougeScript : MonoBehaviour
 		{
 			if (this.MugJump == 0)
 			{
-				float y = this.NPCMug.transform.position.y - 0.005f;
 				Vector3 position = this.NPCMug.transform.position;
-				position.y = y;
+				position.y -= 0.005f;
 				this.NPCMug.transform.position = position;
 				this.MugJump = 1;
 				this.MugJumpWait = 1f;

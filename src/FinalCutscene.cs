@@ -149,9 +149,8 @@ public class FinalCutscene : MonoBehaviour
 				this.CamShow -= 1f * Time.deltaTime;
 				// The king rises 100 units per second for the 2 s of this shot before being
 				// swapped for the falling model.
-				float y = KingMelon1.position.y + 100f * Time.deltaTime;
 				Vector3 position = KingMelon1.position;
-				position.y = y;
+				position.y += 100f * Time.deltaTime;
 				KingMelon1.position = position;
 				return;
 			}

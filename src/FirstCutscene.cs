@@ -120,9 +120,8 @@ public class FirstCutscene : MonoBehaviour
 				this.MugJumpWait -= 10f * Time.deltaTime;
 				if (this.MugJumpWait < 0f)
 				{
-					float y = this.NPCMug.transform.position.y + 0.005f;
 					Vector3 position = this.NPCMug.transform.position;
-					position.y = y;
+					position.y += 0.005f;
 					this.NPCMug.transform.position = position;
 					this.MugJump = 0;
 				}
@@ -145,9 +144,8 @@ public class FirstCutscene : MonoBehaviour
 				GUIText gUIText = (GUIText)PressE.GetComponent(typeof(GUIText));
 				// Moves the prompt down a quarter of the screen height, e.g. -180 pixels at 720;
 				// only done for the NPC line.
-				float num = -this.sHeight * 0.25f;
 				Vector2 pixelOffset = gUIText.pixelOffset;
-				pixelOffset.y = num;
+				pixelOffset.y = -this.sHeight * 0.25f;
 				gUIText.pixelOffset = pixelOffset;
 				if (Input.GetKeyDown(KeyCode.E))
 				{
@@ -179,10 +177,9 @@ public class FirstCutscene : MonoBehaviour
 				this.MugJumpWait -= 10f * Time.deltaTime;
 				if (this.MugJumpWait < 0f)
 				{
-					float y2 = this.KiwiMug.transform.position.y + 0.005f;
-					Vector3 position2 = this.KiwiMug.transform.position;
-					position2.y = y2;
-					this.KiwiMug.transform.position = position2;
+					Vector3 position = this.KiwiMug.transform.position;
+					position.y += 0.005f;
+					this.KiwiMug.transform.position = position;
 					this.MugJump = 0;
 				}
 			}
@@ -253,9 +250,8 @@ public class FirstCutscene : MonoBehaviour
 		{
 			if (this.MugJump == 0)
 			{
-				float y = this.KiwiMug.transform.position.y - 0.005f;
 				Vector3 position = this.KiwiMug.transform.position;
-				position.y = y;
+				position.y -= 0.005f;
 				this.KiwiMug.transform.position = position;
 				this.MugJump = 1;
 				this.MugJumpWait = 1f;
@@ -291,9 +287,8 @@ public class FirstCutscene : MonoBehaviour
 		{
 			if (this.MugJump == 0)
 			{
-				float y = this.NPCMug.transform.position.y - 0.005f;
 				Vector3 position = this.NPCMug.transform.position;
-				position.y = y;
+				position.y -= 0.005f;
 				this.NPCMug.transform.position = position;
 				this.MugJump = 1;
 				this.MugJumpWait = 1f;

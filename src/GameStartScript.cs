@@ -70,9 +70,8 @@ public class GameStartScript : MonoBehaviour
 		}
 		if (this.Move == 1)
 		{
-			float y = this.transform.position.y - 2f * Time.deltaTime;
 			Vector3 position = this.transform.position;
-			position.y = y;
+			position.y -= 2f * Time.deltaTime;
 			this.transform.position = position;
 		}
 	}

@@ -138,9 +138,8 @@ public class KingMelonInsults : UnityEngine.MonoBehaviour
                 this.MugJumpWait -= 10 * UnityEngine.Time.deltaTime;
                 if (!(this.MugJumpWait >= 0))
                 {
-                    float raisedY = this.NPCMug.transform.position.y + 0.005f;
                     UnityEngine.Vector3 position = this.NPCMug.transform.position;
-                    position.y = raisedY;
+                    position.y += 0.005f;
                     this.NPCMug.transform.position = position;
                     this.MugJump = 0;
                 }
@@ -217,9 +216,8 @@ public class KingMelonInsults : UnityEngine.MonoBehaviour
         {
             if (this.MugJump == 0)
             {
-                float loweredY = this.NPCMug.transform.position.y - 0.005f;
                 UnityEngine.Vector3 position = this.NPCMug.transform.position;
-                position.y = loweredY;
+                position.y -= 0.005f;
                 this.NPCMug.transform.position = position;
                 this.MugJump = 1;
                 this.MugJumpWait = 1f;
