@@ -293,17 +293,17 @@ public class DialougeScript : MonoBehaviour
 			this.KiwiSound1.Stop();
 			this.KiwiSound2.Stop();
 			this.KiwiSound3.Stop();
-			// The integer Range excludes the upper bound, so num is 1, 2 or 3.
-			int num = UnityEngine.Random.Range(1, 4);
-			if (num == 1)
+			// The integer Range excludes the upper bound, so soundNumber is 1, 2 or 3.
+			int soundNumber = UnityEngine.Random.Range(1, 4);
+			if (soundNumber == 1)
 			{
 				this.KiwiSound1.Play();
 			}
-			if (num == 2)
+			if (soundNumber == 2)
 			{
 				this.KiwiSound2.Play();
 			}
-			if (num == 3)
+			if (soundNumber == 3)
 			{
 				this.KiwiSound3.Play();
 			}
@@ -331,16 +331,16 @@ public class DialougeScript : MonoBehaviour
 			this.NPCSound1.Stop();
 			this.NPCSound2.Stop();
 			this.NPCSound3.Stop();
-			int num = UnityEngine.Random.Range(1, 4);
-			if (num == 1)
+			int soundNumber = UnityEngine.Random.Range(1, 4);
+			if (soundNumber == 1)
 			{
 				this.NPCSound1.Play();
 			}
-			if (num == 2)
+			if (soundNumber == 2)
 			{
 				this.NPCSound2.Play();
 			}
-			if (num == 3)
+			if (soundNumber == 3)
 			{
 				this.NPCSound3.Play();
 			}

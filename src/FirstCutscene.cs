@@ -141,12 +141,12 @@ public class FirstCutscene : MonoBehaviour
 			else
 			{
 				PressE.active = true;
-				GUIText gUIText = (GUIText)PressE.GetComponent(typeof(GUIText));
+				GUIText pressEText = (GUIText)PressE.GetComponent(typeof(GUIText));
 				// Moves the prompt down a quarter of the screen height, e.g. -180 pixels at 720;
 				// only done for the NPC line.
-				Vector2 pixelOffset = gUIText.pixelOffset;
+				Vector2 pixelOffset = pressEText.pixelOffset;
 				pixelOffset.y = -this.sHeight * 0.25f;
-				gUIText.pixelOffset = pixelOffset;
+				pressEText.pixelOffset = pixelOffset;
 				if (Input.GetKeyDown(KeyCode.E))
 				{
 					PressE.active = false;
@@ -260,16 +260,16 @@ public class FirstCutscene : MonoBehaviour
 			this.KiwiSound2.Stop();
 			this.KiwiSound3.Stop();
 			// Upper bound is exclusive for integers, giving 1 to 3.
-			int num = UnityEngine.Random.Range(1, 4);
-			if (num == 1)
+			int soundNumber = UnityEngine.Random.Range(1, 4);
+			if (soundNumber == 1)
 			{
 				this.KiwiSound1.Play();
 			}
-			if (num == 2)
+			if (soundNumber == 2)
 			{
 				this.KiwiSound2.Play();
 			}
-			if (num == 3)
+			if (soundNumber == 3)
 			{
 				this.KiwiSound3.Play();
 			}
@@ -296,16 +296,16 @@ public class FirstCutscene : MonoBehaviour
 			this.NPCSound1.Stop();
 			this.NPCSound2.Stop();
 			this.NPCSound3.Stop();
-			int num = UnityEngine.Random.Range(1, 4);
-			if (num == 1)
+			int soundNumber = UnityEngine.Random.Range(1, 4);
+			if (soundNumber == 1)
 			{
 				this.NPCSound1.Play();
 			}
-			if (num == 2)
+			if (soundNumber == 2)
 			{
 				this.NPCSound2.Play();
 			}
-			if (num == 3)
+			if (soundNumber == 3)
 			{
 				this.NPCSound3.Play();
 			}

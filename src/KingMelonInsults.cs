@@ -227,14 +227,14 @@ public class KingMelonInsults : UnityEngine.MonoBehaviour
             this.NPCSound1.Stop();
             this.NPCSound2.Stop();
             this.NPCSound3.Stop();
-            int SoundNumber = UnityEngine.Random.Range(1, 4);
-            if (SoundNumber == 1)
+            int soundNumber = UnityEngine.Random.Range(1, 4);
+            if (soundNumber == 1)
                 this.NPCSound1.Play();
             
-            if (SoundNumber == 2)
+            if (soundNumber == 2)
                 this.NPCSound2.Play();
             
-            if (SoundNumber == 3)
+            if (soundNumber == 3)
                 this.NPCSound3.Play();
             
             // Next voice sound comes after 1 to 3.8 units at 10 per second, i.e. 0.1 to 0.38 s.
