@@ -33,7 +33,7 @@ public class AppleScript : MonoBehaviour
 		{
 			// Moves 20 units per second along its own down axis until local y drops below 8.
 			this.transform.position = this.transform.position + this.transform.up * -20f * Time.deltaTime;
-			if (!(this.transform.localPosition.y >= 8f))
+			if (this.transform.localPosition.y < 8f)
 			{
 				this.Status = 2;
 			}

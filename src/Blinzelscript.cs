@@ -25,10 +25,10 @@ public class Blinzelscript : MonoBehaviour
 	public void Update()
 	{
 		this.Wait += 1f * Time.deltaTime;
-		if (!(this.Wait <= 4f))
+		if (this.Wait > 4f)
 		{
 			this.gameObject.renderer.material.mainTexture = AugenLiedTexture;
-			if (!(this.Wait <= 4.2f))
+			if (this.Wait > 4.2f)
 			{
 				this.gameObject.renderer.material.mainTexture = AugenTexture;
 				this.Wait = 0f;

@@ -187,7 +187,7 @@ public class DialougeScript : MonoBehaviour
 		{
 			// GoalShow counts down in seconds from GoalShowSetting, copied in step 1 so every talk
 			// gets the full time.
-			if (!(this.GoalShow <= 0f))
+			if (this.GoalShow > 0f)
 			{
 				GoalCam.active = true;
 				this.GoalShow -= 1f * Time.deltaTime;
@@ -280,7 +280,7 @@ public class DialougeScript : MonoBehaviour
 	public virtual void Speech1()
 	{
 		this.SpeechSoundWait -= 10f * Time.deltaTime;
-		if (!(this.SpeechSoundWait >= 0f))
+		if (this.SpeechSoundWait < 0f)
 		{
 			if (this.MugJump == 0)
 			{
@@ -318,7 +318,7 @@ public class DialougeScript : MonoBehaviour
 	public virtual void Speech2()
 	{
 		this.SpeechSoundWait -= 10f * Time.deltaTime;
-		if (!(this.SpeechSoundWait >= 0f))
+		if (this.SpeechSoundWait < 0f)
 		{
 			if (this.MugJump == 0)
 			{
@@ -351,7 +351,7 @@ public class DialougeScript : MonoBehaviour
 	public virtual void OnTriggerStay(Collider col)
 	{
 		// Only the player starts the talk, once, and only while no talk is running.
-		if (!(col.gameObject.tag != "Player") && this.Status == 0 && this.SpeakingSteps == 0)
+		if (col.gameObject.tag == "Player" && this.Status == 0 && this.SpeakingSteps == 0)
 		{
 			KiwiScript kiwiScript = (KiwiScript)PlayerObject.gameObject.GetComponent(typeof(KiwiScript));
 			// Movement is zeroed so the hero does not keep jumping or attacking during the

@@ -77,7 +77,7 @@ public class FinalCutscene : MonoBehaviour
 			FinalCam1.active = true;
 			// CamShow is in seconds: 3 for shots 1 to 3, 1 for the two thunder shots, 2 for the
 			// rise and the fall.
-			if (!(this.CamShow <= 0f))
+			if (this.CamShow > 0f)
 			{
 				this.CamShow -= 1f * Time.deltaTime;
 				return;
@@ -89,7 +89,7 @@ public class FinalCutscene : MonoBehaviour
 		}
 		if (this.SpeakingSteps == 2)
 		{
-			if (!(this.CamShow <= 0f))
+			if (this.CamShow > 0f)
 			{
 				this.CamShow -= 1f * Time.deltaTime;
 				return;
@@ -101,7 +101,7 @@ public class FinalCutscene : MonoBehaviour
 		}
 		if (this.SpeakingSteps == 3)
 		{
-			if (!(this.CamShow <= 0f))
+			if (this.CamShow > 0f)
 			{
 				this.CamShow -= 1f * Time.deltaTime;
 				return;
@@ -117,7 +117,7 @@ public class FinalCutscene : MonoBehaviour
 		}
 		if (this.SpeakingSteps == 4)
 		{
-			if (!(this.CamShow <= 0f))
+			if (this.CamShow > 0f)
 			{
 				this.CamShow -= 1f * Time.deltaTime;
 				return;
@@ -130,7 +130,7 @@ public class FinalCutscene : MonoBehaviour
 		}
 		if (this.SpeakingSteps == 5)
 		{
-			if (!(this.CamShow <= 0f))
+			if (this.CamShow > 0f)
 			{
 				this.CamShow -= 1f * Time.deltaTime;
 				return;
@@ -144,7 +144,7 @@ public class FinalCutscene : MonoBehaviour
 		}
 		if (this.SpeakingSteps == 6)
 		{
-			if (!(this.CamShow <= 0f))
+			if (this.CamShow > 0f)
 			{
 				this.CamShow -= 1f * Time.deltaTime;
 				// The king rises 100 units per second for the 2 s of this shot before being
@@ -166,7 +166,7 @@ public class FinalCutscene : MonoBehaviour
 		{
 			return;
 		}
-		if (!(this.CamShow <= 0f))
+		if (this.CamShow > 0f)
 		{
 			this.CamShow -= 1f * Time.deltaTime;
 			return;

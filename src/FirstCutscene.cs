@@ -246,7 +246,7 @@ public class FirstCutscene : MonoBehaviour
 	public virtual void Speech1()
 	{
 		this.SpeechSoundWait -= 10f * Time.deltaTime;
-		if (!(this.SpeechSoundWait >= 0f))
+		if (this.SpeechSoundWait < 0f)
 		{
 			if (this.MugJump == 0)
 			{
@@ -283,7 +283,7 @@ public class FirstCutscene : MonoBehaviour
 	public virtual void Speech2()
 	{
 		this.SpeechSoundWait -= 10f * Time.deltaTime;
-		if (!(this.SpeechSoundWait >= 0f))
+		if (this.SpeechSoundWait < 0f)
 		{
 			if (this.MugJump == 0)
 			{
@@ -316,7 +316,7 @@ public class FirstCutscene : MonoBehaviour
 	public virtual void OnTriggerStay(Collider col)
 	{
 		// Starts only for the player, once, and not while already running.
-		if (!(col.gameObject.tag != "Player") && this.Status == 0 && this.SpeakingSteps == 0)
+		if (col.gameObject.tag == "Player" && this.Status == 0 && this.SpeakingSteps == 0)
 		{
 			KiwiScript kiwiScript = (KiwiScript)PlayerObject.gameObject.GetComponent(typeof(KiwiScript));
 			kiwiScript.Gravitation = 0;

@@ -28,7 +28,7 @@ public class GrassScript : MonoBehaviour
 	public virtual void OnTriggerStay(Collider col)
 	{
 		// Each key case needs the timer expired, so holding keys cannot restart the sound early.
-		if (col.gameObject.tag == "Player" && (Input.GetKey(KeyCode.W) && this.Wait < 0f || (Input.GetKey(KeyCode.A) && this.Wait < 0f || (Input.GetKey(KeyCode.S) && this.Wait < 0f || Input.GetKey(KeyCode.D) && !(this.Wait >= 0f)))))
+		if (col.gameObject.tag == "Player" && (Input.GetKey(KeyCode.W) && this.Wait < 0f || (Input.GetKey(KeyCode.A) && this.Wait < 0f || (Input.GetKey(KeyCode.S) && this.Wait < 0f || Input.GetKey(KeyCode.D) && this.Wait < 0f))))
 		{
 			Rustle.Play();
 			this.Wait = 0.3f;

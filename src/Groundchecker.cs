@@ -23,7 +23,7 @@ public class Groundchecker : MonoBehaviour
 
 	public virtual void OnTriggerStay(Collider col)
 	{
-		if (!(col.gameObject.tag != "ground"))
+		if (col.gameObject.tag == "ground")
 		{
 			KiwiScript kiwiScript = (KiwiScript)Kiwi.gameObject.GetComponent(typeof(KiwiScript));
 			if (kiwiScript.Attack == 0)
@@ -32,7 +32,7 @@ public class Groundchecker : MonoBehaviour
 				Kiwi.rigidbody.velocity = Vector3.zero;
 				kiwiScript.OnGround = 1;
 				// A FallDamage above 7 costs one HP and bounces the hero up with a 3 s hit wait.
-				if (!(kiwiScript.FallDamage <= 7f))
+				if (kiwiScript.FallDamage > 7f)
 				{
 					Debug.Log("AUTSCH");
 					kiwiScript.OnGround = 0;
@@ -51,7 +51,7 @@ public class Groundchecker : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider col)
 	{
-		if (!(col.gameObject.tag != "ground"))
+		if (col.gameObject.tag == "ground")
 		{
 			KiwiScript kiwiScript = (KiwiScript)Kiwi.gameObject.GetComponent(typeof(KiwiScript));
 			if (kiwiScript.Attack == 0)

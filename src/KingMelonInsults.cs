@@ -89,7 +89,7 @@ public class KingMelonInsults : UnityEngine.MonoBehaviour
             // Wait counts down at 2 per second, so the initial 80 gives about 40 s of silence
             // before a taunt.
             this.Wait -= 2f * UnityEngine.Time.deltaTime;
-            if (!(this.Wait >= 0))
+            if (this.Wait < 0)
             {
                 this.SpeakingSteps = 1;
                 // Range with int arguments excludes the upper bound, so this picks 1 to 5 and
@@ -117,7 +117,7 @@ public class KingMelonInsults : UnityEngine.MonoBehaviour
         }
         
         if (this.SpeakingSteps == 1)
-            if (!(this.GoalShow <= 0))
+            if (this.GoalShow > 0)
                 this.GoalShow -= 1 * UnityEngine.Time.deltaTime;
             else
             {
@@ -136,7 +136,7 @@ public class KingMelonInsults : UnityEngine.MonoBehaviour
             if (this.MugJump == 1)
             {
                 this.MugJumpWait -= 10 * UnityEngine.Time.deltaTime;
-                if (!(this.MugJumpWait >= 0))
+                if (this.MugJumpWait < 0)
                 {
                     UnityEngine.Vector3 position = this.NPCMug.transform.position;
                     position.y += 0.005f;
@@ -150,7 +150,7 @@ public class KingMelonInsults : UnityEngine.MonoBehaviour
                 this.Speech2();
                 // TypeWait rises by 350 per second and a character is added once it passes 8, so
                 // roughly one letter every 0.023 s (about 43 per second), at most one per frame.
-                if (!(this.TypeWait <= 8))
+                if (this.TypeWait > 8)
                 {
                     // i indexes the next character to append; it must be reset to 0 together with
                     // TypedString, or FinalString[i] skips or overruns characters.
@@ -164,7 +164,7 @@ public class KingMelonInsults : UnityEngine.MonoBehaviour
             else
             {
                 this.Wait -= 2f * UnityEngine.Time.deltaTime;
-                if (!(this.Wait >= 0))
+                if (this.Wait < 0)
                     this.SpeakingSteps = 3;
                 
             }
@@ -180,7 +180,7 @@ public class KingMelonInsults : UnityEngine.MonoBehaviour
         }
         
         if (this.SpeakingSteps == 4)
-            if (!(this.PriceShow <= 0))
+            if (this.PriceShow > 0)
                 this.PriceShow -= 1 * UnityEngine.Time.deltaTime;
             else
                 this.SpeakingSteps = 5;
@@ -212,7 +212,7 @@ public class KingMelonInsults : UnityEngine.MonoBehaviour
     public virtual void Speech2()
     {
         this.SpeechSoundWait -= 10 * UnityEngine.Time.deltaTime;
-        if (!(this.SpeechSoundWait >= 0))
+        if (this.SpeechSoundWait < 0)
         {
             if (this.MugJump == 0)
             {
